@@ -1,0 +1,17 @@
+using UnityEngine; 
+
+[System.Serializable]
+public class Points : MonoBehaviour {
+	public GUIText points;
+	public Points(){}
+
+	public void Start () {
+	}
+
+	public void Update () {
+		// Reads the static counter every frame, so the label follows fear without any event
+		// wiring.
+		points.text = "Fear: "+GameController.fear;
+
+	}
+}
