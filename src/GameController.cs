@@ -54,6 +54,7 @@ public void Start()
 {
 	player = GameObject.Find("GalaGod");
 	fearLevel = 1;
+	currentBook = 1;
 	life = maxLife;
 	gameTime = Time.time;
 }
@@ -264,21 +265,22 @@ public void OnGUI()
 		float accuracyBonus = Mathf.Round(((shotsHit/shotsTaken)*10000)/2);
 		int hitPenalty = hitsTaken*100;
 		float grandScore = score + timeBonus+accuracyBonus-hitPenalty;
-		// Lines appear one per second; finalTime is run length, not a time stamp, so the delays
-		// count from game start, not from the ending.
-		if(Time.time-finalTime > 1)
+		// Lines appear one per second, counted from the ending: finalTime is the run's length, so
+		// the ending came at gameTime+finalTime.
+		if(Time.time-gameTime-finalTime > 1)
 			GUI.Label(new Rect(Screen.width/2, Screen.height/2-200,0,20),"Fear Game Points: "+score, style);
-		if(Time.time-finalTime > 2)
+		if(Time.time-gameTime-finalTime > 2)
 			GUI.Label(new Rect(Screen.width/2, Screen.height/2-150,0,20),"Time Bonus: "+timeBonus, style);
-		if(Time.time-finalTime > 3)
+		if(Time.time-gameTime-finalTime > 3)
 			GUI.Label(new Rect(Screen.width/2, Screen.height/2-100,0,20),"Accuracy Bonus: "+accuracyBonus, style);
-		if(Time.time-finalTime > 4)
+		if(Time.time-gameTime-finalTime > 4)
 			GUI.Label(new Rect(Screen.width/2, Screen.height/2-50,0,20),"Hits Taken Penalty: -"+hitPenalty, style);
-		if(Time.time-finalTime > 5)
+		if(Time.time-gameTime-finalTime > 5)
 			GUI.Label(new Rect(Screen.width/2, Screen.height/2+100,0,20),"Grand Total: "+grandScore, grandTotalStyle);
-		if(Time.time-finalTime > 6)
+		if(Time.time-gameTime-finalTime > 6)
 			GUI.Label(new Rect(Screen.width/2, Screen.height/2+200,0,20),"Thank you for playing\nYou are truly the Galagod\n\nPress Space to Continue", style);
-		if(Time.time-finalTime > 7 && Input.GetKey(KeyCode.Space)){
+		if(Time.time-gameTime-finalTime > 7 && Input.GetKey(KeyCode.Space)){
+			resetScores();
 			Application.LoadLevel("TitleScreen");
 		}
 	}
@@ -325,6 +327,7 @@ public void resetScores()
 	shotsHit=0;
 	hitsTaken=0;
 	gameOverTime = 0;
+	finalTime = 0;
 }
 public void calculateScore()
 {

@@ -15,12 +15,12 @@ public class StarField : MonoBehaviour
 		{
 			Vector3 pos = new Vector3(UnityEngine.Random.Range(-3000,3000),UnityEngine.Random.Range(-2000,2000), 1);
 			
-			// The int Range excludes its upper bound, so num is only 1 or 2.
-			int num = UnityEngine.Random.Range(1,3);
+			// The int Range excludes its upper bound, so num is 1, 2 or 3.
+			int num = UnityEngine.Random.Range(1,4);
 			if(num == 1)
 				Instantiate(star1, pos, Quaternion.identity);
 			else if(num == 2)
-				Instantiate(star3, pos, Quaternion.identity);
+				Instantiate(star2, pos, Quaternion.identity);
 			else
 				Instantiate(star3, pos, Quaternion.identity);
 		}
