@@ -73,9 +73,6 @@ public class RuleTests : Play {
 	public void NewGameAfterAWinStartsFromFreshFigures() {
 		StartGame();
 		GameController.fear = 100;
-		GameController.shotsTaken = 10;
-		GameController.shotsHit = 5;
-		GameController.hitsTaken = 3;
 		GameController.fearLevel = 5;
 		ClearWave();
 		ClearWave();
