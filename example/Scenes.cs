@@ -36,8 +36,7 @@ public static class Scenes {
 		god.deathSound = Sound(ship, 1.5f);
 		Body(ship, 30, true, 1);
 		god.bulletspawn = Child(ship, "bulletspawn", 0, 40);
-		god.bullet = Body(Prefab("bullet", "Bullet"), 5, false, 0.05f);
-		god.bullet.gameObject.AddComponent<bullet>();
+		god.bullet = Bullet<bullet>("Bullet", 5, 0.05f);
 
 		new GameObject("FearMeter").AddComponent<FearMeter>().lifePips = new Texture { width = 32, height = 32 };
 		var points = new GameObject("Points").AddComponent<Points>();
@@ -80,8 +79,7 @@ public static class Scenes {
 		sapien.anim = Animate(fighter, "Death", 1, "destroy");
 		Body(fighter, 30, false, 1);
 		sapien.bulletspawn = Child(fighter, "bulletspawn", 180, 40);
-		sapien.bullet = Body(Prefab("enemyBullet", "enemy_bullet"), 5, false, 0.0001f);
-		sapien.bullet.gameObject.AddComponent<enemyBullet>();
+		sapien.bullet = Bullet<enemyBullet>("enemy_bullet", 5, 0.0001f);
 		sapien.audioDeath = Sound(fighter, 1);
 		sapien.audioLaser = Sound(fighter, 0.3f);
 		sapien.dontRotate = 3;
@@ -95,8 +93,7 @@ public static class Scenes {
 		Body(handObject, 80, false, 1);
 		hand.bulletSpawns = new Transform[4];
 		for (int i = 0; i < 4; i++) hand.bulletSpawns[i] = Child(handObject, "spawn" + i, i * 90, 100);
-		hand.bullet = Body(Prefab("enemyHandBullet", "enemy_bullet"), 8, false, 0.001f);
-		hand.bullet.gameObject.AddComponent<enemyHandBullet>();
+		hand.bullet = Bullet<enemyHandBullet>("enemy_bullet", 8, 0.001f);
 		hand.audioDeath = Sound(handObject, 1);
 		hand.audioLaser = Sound(handObject, 0.3f);
 		hand.dontShoot = 2;
@@ -105,6 +102,13 @@ public static class Scenes {
 
 	static GameObject Prefab(string name, string tag) {
 		return new GameObject(name) { tag = tag, prefab = true };
+	}
+
+	// A bullet prefab named after its script.
+	static Rigidbody2D Bullet<T>(string tag, float radius, float mass) where T : MonoBehaviour {
+		GameObject shot = Prefab(typeof(T).Name, tag);
+		shot.AddComponent<T>();
+		return Body(shot, radius, false, mass);
 	}
 
 	static GameObject Star(string name) {
