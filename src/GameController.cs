@@ -216,13 +216,13 @@ public void newWave()
 		waveStart.loop = false;
 }
 
-public void slowTime(float delay)
+public IEnumerator slowTime(float delay)
 {
 	//Slow Time
 	Time.timeScale = 0.5f;
-	// Busy-waits on real time, blocking the frame for the whole delay.
+	// Runs as a coroutine: frames go on at half speed until the real-time delay has passed.
 	float pauseEndTime = Time.realtimeSinceStartup + delay;
-	while (Time.realtimeSinceStartup < pauseEndTime);
+	while (Time.realtimeSinceStartup < pauseEndTime) yield return null;
 	Time.timeScale = 1;
 }
 
@@ -300,6 +300,8 @@ public void OnGUI()
          a2.volume = t * v0;
          yield return null;
      }
+     // A faded-out track is stopped, so later checks of isPlaying see only what can be heard.
+     a1.Stop();
  }
 public void gameOver()
 {

@@ -21,7 +21,7 @@ public class MiniMap : MonoBehaviour
 		foreach(GameObject obj in enemys)
 		{
 			//Assign enemy distance from player to variable
-			if(Vector2.Distance(player.transform.position, obj.transform.position) > minDist)
+			if(Vector2.Distance(player.transform.position, obj.transform.position)*2 > minDist)
 			{
 				minDist = (int)(Vector2.Distance(player.transform.position, obj.transform.position)*2);
 			}

@@ -1,7 +1,5 @@
 using System.Diagnostics;
 using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -239,8 +237,9 @@ public class JobTests : Play {
 		GameController game = StartGame();
 		Run(0.1f); // the wave's fighters wrap in from their spawn
 		Spawn<SapienFighter>(game.sapienFighter, 6000, 0);
+		Spawn<SapienFighter>(game.sapienFighter, 8000, 0); // listed after a nearer one
 		Engine.Frame();
-		Assert.InRange(Find<Camera>("MiniMap").orthographicSize, 11990, 12000);
+		Assert.InRange(Find<Camera>("MiniMap").orthographicSize, 15990, 16000);
 	}
 
 	[Fact]
@@ -268,12 +267,13 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public async Task SlowTimeHalvesTimeScaleForTheRealTimeDelay() {
+	public void SlowTimeRunsFramesAtHalfSpeedForTheRealTimeDelay() {
 		GameController game = StartGame();
 		var clock = Stopwatch.StartNew();
-		Task slow = Task.Run(() => game.slowTime(0.2f));
-		Assert.True(SpinWait.SpinUntil(() => Time.timeScale == 0.5f, 1000));
-		await slow;
+		game.StartCoroutine(game.slowTime(0.2f));
+		Engine.Frame();
+		Assert.Equal(Engine.step / 2, Time.deltaTime);
+		while (Time.timeScale != 1 && clock.Elapsed.TotalSeconds < 1) Engine.Frame();
 		Assert.True(clock.Elapsed.TotalSeconds >= 0.2);
 		Assert.Equal(1, Time.timeScale);
 	}

@@ -56,6 +56,18 @@ public class RuleTests : Play {
 	}
 
 	[Fact]
+	public void DeathInTheBossWaveFadesTheBossMusicIntoTheGameOverSound() {
+		GameController game = StartGame();
+		GameController.fearLevel = 5;
+		ClearWave();
+		Run(1.1f);
+		GameController.life = 0;
+		Run(2.1f);
+		Assert.Equal(1, game.gameOverSound.volume);
+		Assert.False(game.levelMusic.isPlaying || game.bossMusic.isPlaying);
+	}
+
+	[Fact]
 	public void ScoreAddsFearTimeAndAccuracyBonusesLessTheHitPenalty() {
 		StartGame();
 		GameController.fear = 1000;
