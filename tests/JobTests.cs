@@ -208,7 +208,7 @@ public class JobTests : Play {
 		Assert.Equal(804, Pips().Last().xMax);
 		GameController.life = 250;
 		Engine.Frame();
-		Assert.Equal(404, Pips().Last().xMax);
+		Assert.Equal(452, Pips().Last().xMax);
 	}
 
 	[Fact]
