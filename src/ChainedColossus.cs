@@ -12,10 +12,9 @@ public class ChainedColossus : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		bool x = true;
 		// Uses world scale against targetScale, so a scaled parent changes when growth stops;
 		// growth starts only after the first collision.
-		if(this.transform.lossyScale.x < targetScale && triggered==x){
+		if(this.transform.lossyScale.x < targetScale && triggered){
 			// Adds desiredScale per frame, not per second, so growth speed depends on frame rate.
 			transform.localScale += (Vector3)new Vector2(desiredScale,desiredScale);
 		}

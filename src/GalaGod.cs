@@ -24,7 +24,6 @@ public class GalaGod : MonoBehaviour {
   } 
   
   public void Update () { 
-  	bool paused = true;
     // Input, firing and the death check run only while unpaused, which freezes the ship during
     // wave cards and the ending.
     if(!GameController.paused){
@@ -34,7 +33,7 @@ public class GalaGod : MonoBehaviour {
 	}
 	// Velocity is zeroed each paused frame so leftover thrust does not drift the ship while input
 	// is ignored.
-	if(GameController.paused == paused){
+	if(GameController.paused){
 		gameObject.rigidbody2D.velocity = new Vector2(0,0); 			
 	}
   } 

@@ -233,7 +233,6 @@ public void waveTextCardEnter(){
 
 public void OnGUI()
 {
-	bool x = true;
 	// Time
 	float t = Time.time - gameTime;
 	
@@ -251,10 +250,10 @@ public void OnGUI()
 		else GUI.Label(new Rect(570,Screen.height-30,0,20),"Accuracy: %0.00", style);
 		GUI.Label(new Rect(800,Screen.height-30,0,20),"Hits Taken: "+hitsTaken, style);
 	}
-	if(dieGameOver == x){
+	if(dieGameOver){
 		GUI.Label(new Rect(Screen.width/2, Screen.height/2,0,20),"You died. Press Space to Restart", style);
 	}
-	if(winGameOver == x){
+	if(winGameOver){
 		if(!victoryMusic.isPlaying) StartCoroutine(CrossFade(bossMusic,victoryMusic,0));
 		
 		int score = fear;

@@ -57,7 +57,6 @@ public class Hand : MonoBehaviour
 	
 	public virtual void movement()
 	{
-		var temp = true;
 		// Retarget once whenToMove seconds have passed since timer; until then the lerp below
 		// keeps moving toward endPos.
 		if((Time.time - timer) > whenToMove)
@@ -68,7 +67,7 @@ public class Hand : MonoBehaviour
 		// The lerp factor is seconds since timer, so the move finishes in one second and then
 		// holds at endPos.
 		transform.position = Vector3.Lerp(startPos, endPos, Time.time - timer);
-		if((gameObject.transform.position == endPos) && anim.GetBool("Movement") == temp)
+		if((gameObject.transform.position == endPos) && anim.GetBool("Movement"))
 		{
 			anim.SetBool("Movement", false);
 			print(Time.time);

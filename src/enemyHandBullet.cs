@@ -22,8 +22,6 @@ public class enemyHandBullet : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update () 
 	{
-		Vector3 wrap = gameObject.transform.position;
-
 		// Destroy the bullet after the alive time 
 		if(aliveTime + deathTime < Time.time)
 			Destroy (gameObject);
