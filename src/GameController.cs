@@ -228,7 +228,7 @@ public IEnumerator slowTime(float delay)
 
 public void waveTextCardEnter(){
 	// fearLevel runs 1 to 5 here, so textCards needs at least five entries, one per wave.
-	Instantiate(textCards[(fearLevel-1)], new Vector2(0,0), Quaternion.identity);
+	Instantiate(textCards[fearLevel-1], new Vector2(0,0), Quaternion.identity);
 }
 
 public void OnGUI()

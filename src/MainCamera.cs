@@ -48,9 +48,9 @@ public class MainCamera : MonoBehaviour
 		repositionObjects(GameObject.FindGameObjectsWithTag("Player"));
 	}
 
-	public virtual void repositionObjects(object array)
+	public virtual void repositionObjects(GameObject[] array)
 	{
-		foreach(GameObject obj in (GameObject[])array)
+		foreach(GameObject obj in array)
 		{
 			//camera Clamp
 			if(obj.transform.position.x > wrapX)

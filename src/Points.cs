@@ -3,7 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class Points : MonoBehaviour {
 	public GUIText points;
-	public Points(){}
 
 	public void Start () {
 	}

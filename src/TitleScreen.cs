@@ -29,7 +29,7 @@ public class TitleScreen : MonoBehaviour
 		
 		// Starts the looped theme after 1.5 seconds to follow the intro.
 		theme.PlayDelayed(1.5f);
-		(theme as AudioSource).loop = true;
+		theme.loop = true;
 		
 		anim = (gameObject.GetComponent(typeof(Animator)) as Animator);
 		anim.SetBool("Title",true);
