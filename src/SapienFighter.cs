@@ -48,9 +48,8 @@ public class SapienFighter : MonoBehaviour
 			timeToRotate = Time.time + randomOffSet + dontRotate;
 			//Face Player
 			Vector3 pDist = gameObject.transform.position - player.transform.position;
-			// Atan2 takes x before y to give an angle from the up axis; 57.29578 converts radians
-			// to degrees.
-			float faceP = Mathf.Atan2(pDist.x,pDist.y) * 57.29578f;
+			// Atan2 takes x before y to give an angle from the up axis, converted to degrees.
+			float faceP = Mathf.Atan2(pDist.x,pDist.y) * Mathf.Rad2Deg;
 			gameObject.transform.rotation = Quaternion.Euler(0,0,-faceP);
 			shoot();
 		}
