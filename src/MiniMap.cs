@@ -15,22 +15,22 @@ public class MiniMap : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update()
 	{
-		// Despite the name this ends up holding twice the largest enemy distance.
-		int minDist = 0;
-		GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");
-		foreach(GameObject obj in enemys)
+		// Twice the largest enemy distance, used as the camera size.
+		int zoom = 0;
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		foreach(GameObject obj in enemies)
 		{
 			//Assign enemy distance from player to variable
-			if(Vector2.Distance(player.transform.position, obj.transform.position)*2 > minDist)
+			if(Vector2.Distance(player.transform.position, obj.transform.position)*2 > zoom)
 			{
-				minDist = (int)(Vector2.Distance(player.transform.position, obj.transform.position)*2);
+				zoom = (int)(Vector2.Distance(player.transform.position, obj.transform.position)*2);
 			}
 			
 		}
 		//Zooms out camera when enemies are far away
-		if(minDist > 10000)
+		if(zoom > 10000)
 		{
-			gameObject.camera.orthographicSize = minDist;
+			gameObject.camera.orthographicSize = zoom;
 		}
 		
 	}
