@@ -69,8 +69,7 @@ public class GalaGod : MonoBehaviour {
       // HUD.
       GameController.shotsTaken += 1;
       nextFire = Time.time+fireRate; 
-      Rigidbody2D clone; 
-      clone = (Rigidbody2D)Instantiate(bullet, bulletspawn.transform.position, Quaternion.identity); 
+      Rigidbody2D clone = (Rigidbody2D)Instantiate(bullet, bulletspawn.transform.position, Quaternion.identity); 
       
       clone.AddForce(transform.up*10000);
       	anim.SetBool("Shoot", true); 

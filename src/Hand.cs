@@ -82,10 +82,9 @@ public class Hand : MonoBehaviour
 			// Reads bulletSpawns indices 0 to 3, so the array needs at least four entries.
 			for(int i = 0; i <= 3; i++)
 			{
-				Rigidbody2D temp = null;
-				temp = Instantiate(bullet, bulletSpawns[i].transform.position, Quaternion.identity) as Rigidbody2D;
+				Rigidbody2D clone = Instantiate(bullet, bulletSpawns[i].transform.position, Quaternion.identity) as Rigidbody2D;
 				// Add velocity to the bullet
-				temp.AddForce(bulletSpawns[i].transform.up * 10);	
+				clone.AddForce(bulletSpawns[i].transform.up * 10);	
 			}
 			if(audioLaser.isPlaying == false)
 				{

@@ -59,10 +59,9 @@ public class SapienFighter : MonoBehaviour
 
 	public virtual void shoot()
 	{
-		Rigidbody2D temp = null;
-		temp = Instantiate(bullet, bulletspawn.transform.position, Quaternion.identity) as Rigidbody2D;
+		Rigidbody2D clone = Instantiate(bullet, bulletspawn.transform.position, Quaternion.identity) as Rigidbody2D;
 		// Add velocity to the bullet
-		temp.AddForce(-transform.up *5);
+		clone.AddForce(-transform.up *5);
 		if(audioLaser.isPlaying == false)
 		{
 			audioLaser.Play();
